@@ -1,0 +1,10 @@
+using Volo.Abp.Identity;
+using Volo.Abp.Modularity;
+
+namespace IxvoLio.Abp.Identity
+{
+    [DependsOn(typeof(IdentityDomainSharedModule), typeof(AbpIdentityDomainModule))]
+    public class IdentityDomainModule : AbpModule
+    {
+    }
+}
