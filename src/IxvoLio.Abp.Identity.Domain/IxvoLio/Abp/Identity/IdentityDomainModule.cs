@@ -3,7 +3,7 @@ using Volo.Abp.Modularity;
 
 namespace IxvoLio.Abp.Identity
 {
-    [DependsOn(typeof(IdentityDomainSharedModule), typeof(AbpIdentityDomainModule))]
+    [DependsOn(typeof(IxvoLioAbpIdentityDomainSharedModule), typeof(AbpIdentityDomainModule))]
     public class IdentityDomainModule : AbpModule
     {
     }

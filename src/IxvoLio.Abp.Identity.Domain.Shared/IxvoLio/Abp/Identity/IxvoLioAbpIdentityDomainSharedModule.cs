@@ -1,0 +1,7 @@
+using Volo.Abp.Modularity;
+
+namespace IxvoLio.Abp.Identity;
+
+public class IxvoLioAbpIdentityDomainSharedModule : AbpModule
+{
+}
