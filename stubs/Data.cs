@@ -9,12 +9,12 @@ namespace Volo.Abp.Data
     {
         public Guid? TenantId { get; } = tenantId;
 
-        public Dictionary<string, object?> Properties { get; } = new();
+        private readonly Dictionary<string, object?> _properties = new();
 
         public object? this[string name]
         {
-            get => Properties.GetValueOrDefault(name);
-            set => Properties[name] = value;
+            get => _properties.GetValueOrDefault(name);
+            set => _properties[name] = value;
         }
     }
 

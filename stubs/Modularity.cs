@@ -25,7 +25,6 @@ namespace Volo.Abp.Modularity
         }
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class DependsOnAttribute(params Type[] dependedTypes) : Attribute
     {
         public Type[] DependedTypes { get; } = dependedTypes;
