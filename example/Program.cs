@@ -9,7 +9,9 @@ using Volo.Abp;
 using Volo.Abp.Data;
 using Volo.Abp.Identity;
 
-var services = AbpApplicationFactory.Create<IxvoLioAbpIdentityDomainModule>();
+var application = AbpApplicationFactory.Create<IxvoLioAbpIdentityDomainModule>();
+application.Initialize();
+var services = application.ServiceProvider;
 
 var context = new DataSeedContext();
 if (args.Length > 1) context["AdminEmail"] = args[1];

@@ -41,7 +41,7 @@ namespace Volo.Abp
     public static class AbpApplicationFactory
     {
         // Loads the startup module and, dependencies first, the modules it names in DependsOn.
-        public static IServiceProvider Create<TStartupModule>() where TStartupModule : AbpModule
+        public static AbpApplication Create<TStartupModule>() where TStartupModule : AbpModule
         {
             var context = new ServiceConfigurationContext(new ServiceCollection());
             foreach (var moduleType in Load(typeof(TStartupModule), new List<Type>()))
@@ -51,7 +51,7 @@ namespace Volo.Abp
                     context.Services.TryAddEnumerable(ServiceDescriptor.Singleton(serviceType, type));
                 ((AbpModule)Activator.CreateInstance(moduleType)!).ConfigureServices(context);
             }
-            return context.Services.BuildServiceProvider();
+            return new AbpApplication(context.Services);
         }
 
         private static List<Type> Load(Type moduleType, List<Type> loaded)
@@ -64,6 +64,14 @@ namespace Volo.Abp
             }
             return loaded;
         }
+    }
+
+    // The loaded application: its services can be had once it is initialized.
+    public class AbpApplication(IServiceCollection services)
+    {
+        public IServiceProvider ServiceProvider { get; private set; } = null!;
+
+        public void Initialize() => ServiceProvider = services.BuildServiceProvider();
     }
 }
 

@@ -10,7 +10,13 @@ using Xunit;
 
 public class DomainModuleTests
 {
-    private readonly IServiceProvider _services = AbpApplicationFactory.Create<IxvoLioAbpIdentityDomainModule>();
+    private readonly IServiceProvider _services = Initialize(AbpApplicationFactory.Create<IxvoLioAbpIdentityDomainModule>());
+
+    private static IServiceProvider Initialize(AbpApplication application)
+    {
+        application.Initialize();
+        return application.ServiceProvider;
+    }
 
     [Fact]
     public async Task Seeds_the_admin_from_the_context_else_the_defaults()
@@ -27,7 +33,7 @@ public class DomainModuleTests
     [Fact]
     public void Older_module_loads_with_its_dependencies()
     {
-        var services = AbpApplicationFactory.Create<IdentityDomainModule>();
+        var services = Initialize(AbpApplicationFactory.Create<IdentityDomainModule>());
         Assert.NotNull(services.GetRequiredService<ITotpService>());
         Assert.NotNull(services.GetRequiredService<Volo.Abp.Identity.IdentityDataSeedContributor>());
     }
