@@ -62,14 +62,14 @@ public class DomainModuleTests
         user.SetMainOrganizationUnit(unit);
         organizationUnit.SetLeader(leader);
         organizationUnit.SetSecretary(secretary);
-        role.SetDisPlayName("Managers");
+        role.SetDisplayName("Managers");
 
         Assert.Equal((leader, unit, leader, secretary), (user.GetLeader(), user.GetMainOrganizationUnit(), organizationUnit.GetLeader(), organizationUnit.GetSecretary()));
-        Assert.Equal("Managers", role.GetProperty<string>(ObjectExtensionNameConsts.DisPlayName));
+        Assert.Equal("Managers", role.GetProperty<string>(ObjectExtensionNameConsts.DisplayName));
 
         user.SetLeader(null);
         user.SetMainOrganizationUnit(Guid.Empty);
-        role.SetDisPlayName(" ");
+        role.SetDisplayName(" ");
         Assert.Empty(user.ExtraProperties);
         Assert.Empty(role.ExtraProperties);
     }

@@ -53,11 +53,11 @@ public static class IdentityExtensions
     {
         return unit.GetProperty<Guid?>(ObjectExtensionNameConsts.Secretary);
     }
-    public static void SetDisPlayName(this IdentityRole role, string disPlayName)
+    public static void SetDisplayName(this IdentityRole role, string displayName)
     {
-        if (disPlayName.IsNullOrWhiteSpace())
-            role.RemoveProperty(ObjectExtensionNameConsts.DisPlayName);
+        if (displayName.IsNullOrWhiteSpace())
+            role.RemoveProperty(ObjectExtensionNameConsts.DisplayName);
         else
-            role.SetProperty(ObjectExtensionNameConsts.DisPlayName, disPlayName);
+            role.SetProperty(ObjectExtensionNameConsts.DisplayName, displayName);
     }
 }

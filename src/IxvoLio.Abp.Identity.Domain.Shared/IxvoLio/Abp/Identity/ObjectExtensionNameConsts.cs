@@ -5,5 +5,5 @@ public static class ObjectExtensionNameConsts
     public const string Leader = "Leader";
     public const string MainOrganizationUnit = "MainOrganizationUnit";
     public const string Secretary = "Secretary";
-    public const string DisPlayName = "DisplayName";
+    public const string DisplayName = "DisplayName";
 }
