@@ -7,5 +7,5 @@ namespace IxvoLio.Abp.Identity;
 
 public interface IOrganizationUnitRepository : Volo.Abp.Identity.IOrganizationUnitRepository
 {
-    Task<string> GetFullDisplayNameAsync(Guid id, string? rootName = "", string spit = "/", bool reverse = false, CancellationToken cancellationToken = default);
+    Task<string> GetFullDisplayNameAsync(Guid id, string? rootName = "", string separator = "/", bool reverse = false, CancellationToken cancellationToken = default);
 }
